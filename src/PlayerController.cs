@@ -27,7 +27,7 @@ public class PlayerController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+        addTriggerBoxCollider();
     }
     private void addTriggerBoxCollider()
     {
