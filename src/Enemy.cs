@@ -26,6 +26,10 @@ public class Enemy : MonoBehaviour
         collider.isTrigger = false;
     }
     void OnParticleCollision(GameObject other) {
+        if (HP <= 0)
+        {
+            return;
+        }
             // Damage is read from the player's current weapon setting on every particle hit, not
             // stored here.
             float Dmg = pc.GetDamage();

@@ -49,6 +49,8 @@ public class JobTests
     {
         Program.Run("1 fire");
         Assert.Contains("Enemy 1", Program.Run("19 fire hit"));
+        var emission = new GameObject("Gun").AddComponent<ParticleSystem>().emission;
+        emission.enabled = true;
         string screen = Program.Run("1 fire hit");
         Assert.DoesNotContain("Enemy 1", screen);
         Assert.Contains("score 12", screen);
