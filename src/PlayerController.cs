@@ -94,8 +94,7 @@ public class PlayerController : MonoBehaviour
         // Yaw depends only on horizontal position, and roll only on horizontal input.
         float positionYaw = transform.localPosition.x * positionYawFactor;
         float controlRoll = xThrow * controlRollFactor;
-        float roll = controlRoll;
-        transform.localRotation = Quaternion.Euler(pitch, positionYaw, roll);
+        transform.localRotation = Quaternion.Euler(pitch, positionYaw, controlRoll);
     }
     void ProcessFire()
     {
